@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class CreditScrolling : MonoBehaviour
+{
+	private RectTransform trans;
+
+	public float speed = 100f;
+	public float yTop = 2000;
+	public float yBottom = -1000;
+
+	void Awake()
+	{
+		trans = GetComponent<RectTransform>();
+	}
+
+	void Update()
+	{
+		Vector2 a = trans.anchoredPosition;
+		a.y += speed * Time.deltaTime;
+	
+		// Once the text passes yTop it jumps back to yBottom, so the credits loop forever instead
+		// of scrolling off.
+		if (a.y > yTop)
+		{	
+			a.y = yBottom;
+		}		
+		trans.anchoredPosition = a;
+	}
+}
