@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 public class ProfileSelection : MonoBehaviour
 {
@@ -29,7 +30,8 @@ public class ProfileSelection : MonoBehaviour
 
 		// Profiles that already have saved slots are moved out of the grid into the picker. Which
 		// ones move depends on each object's name.
-		foreach (Transform profile in grid.transform)
+		// A moved child shifts the ones after it, so the loop walks a copy of the children.
+		foreach (Transform profile in grid.transform.Cast<Transform>().ToArray())
 		{
 			if(config.slots.Contains(profile.gameObject.name))
 			{
