@@ -34,6 +34,28 @@ public abstract class Scene : IDisposable
 		return Make(name, parent).AddComponent<T>();
 	}
 
+	// Nono with the idle randomizer that its animator holds.
+	protected static Animator Nono()
+	{
+		Animator animator = Make<Animator>("Nono");
+		animator.behaviours.Add(new StateEnterRandomizer { chances = new int[4] });
+		animator.gameObject.AddComponent<NonoController>();
+		return animator;
+	}
+
+	// The stars bar: "Full" 400 wide, four hidden trophies, a particle prefab and a sound.
+	protected static StarsManager Stars()
+	{
+		GameObject trophies = Make("Trophies");
+		for (int i = 0; i < 4; i++) Make("Trophy " + i, trophies).SetActive(false);
+		GameObject stars = Make("Stars");
+		Make("Full", stars, true).GetComponent<RectTransform>().sizeDelta = new Vector2(400, 50);
+		stars.AddComponent<AudioSource>();
+		StarsManager manager = stars.AddComponent<StarsManager>();
+		manager.particle = Make("Particle");
+		return manager;
+	}
+
 	protected static PointerEventData Pointer(GameObject hit = null, Vector2 position = default(Vector2))
 	{
 		return new PointerEventData { position = position, pointerCurrentRaycast = new RaycastResult { gameObject = hit } };

@@ -31,6 +31,8 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			// What was destroyed while the scene was built goes before its first Start, as after a load.
+			DestroyPending();
 			foreach (MonoBehaviour behaviour in pendingStart.ToArray())
 			{
 				if (!behaviour || behaviour.started) pendingStart.Remove(behaviour);
@@ -62,8 +64,7 @@ namespace UnityEngine
 				renderer.wasVisible = visible;
 				renderer.gameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible");
 			}
-			foreach (Object obj in pendingDestroy.ToArray()) Object.DestroyImmediate(obj);
-			pendingDestroy.Clear();
+			DestroyPending();
 			Input.keysDown.Clear();
 			Input.mouseUp.Clear();
 		}
@@ -120,6 +121,12 @@ namespace UnityEngine
 			{
 				if (behaviour && behaviour.awake) MonoBehaviour.Send(behaviour, message, value);
 			}
+		}
+
+		private static void DestroyPending()
+		{
+			foreach (Object obj in pendingDestroy.ToArray()) Object.DestroyImmediate(obj);
+			pendingDestroy.Clear();
 		}
 
 		private static MonoBehaviour[] Behaviours()
