@@ -198,7 +198,7 @@ public class MinigameTests : Scene
 		MG5Mask lens = lensRenderer.gameObject.AddComponent<MG5Mask>();
 		controllerObject.SetActive(false);
 		MG5Controller controller = controllerObject.AddComponent<MG5Controller>();
-		controller.particle = Make("Particle");
+		controller.particle = Make("Sparkle");
 		controller.sprites = new List<MG5TargetSprite> { new MG5TargetSprite { name = "Frog", sprite = Apple }, new MG5TargetSprite { name = "Bird", sprite = Banana } };
 		controllerObject.SetActive(true);
 		Assert.False(picture.activeSelf || targets.activeSelf);
@@ -217,8 +217,11 @@ public class MinigameTests : Scene
 		controller.StartMinigame();
 		stars.Value = 3.5f;
 		target = bubble.sprite == Apple ? "Frog" : "Bird";
-		lens.OnPointerClick(Pointer(null, ScreenPoint(target == "Frog" ? 3 : -3, -3)));
+		Host.MoveMouse(ScreenPoint(target == "Frog" ? 3 : -3, -3));
+		lens.OnPointerClick(Pointer(null, Input.mousePosition));
 		Assert.Equal(4f, stars.Value);
+		Vector3 sparkle = GameObject.Find("Sparkle(Clone)").transform.position;
+		Assert.Equal((target == "Frog" ? 3 : -3, 20f), ((float)System.Math.Round(sparkle.x, 3), sparkle.z));
 		Assert.True(nono.GetBool("win"));
 		Assert.DoesNotContain(controller.sprites, s => s.name == target);
 		Assert.False(GameObject.Find("Bubble") || GameObject.Find("Bubble Target"));

@@ -218,11 +218,6 @@ namespace UnityEngine
 			parameters[name] = true;
 		}
 
-		public void ResetTrigger(string name)
-		{
-			parameters[name] = false;
-		}
-
 		public void SetBool(string name, bool value)
 		{
 			parameters[name] = value;

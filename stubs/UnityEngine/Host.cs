@@ -86,7 +86,6 @@ namespace UnityEngine
 			additiveLevels.Clear();
 			Input.keysDown.Clear();
 			Input.mouseUp.Clear();
-			Input.mousePosition = Vector3.zero;
 			Time.time = Time.deltaTime = 0;
 			Application.loadedLevelName = "";
 			Screen.width = 960;

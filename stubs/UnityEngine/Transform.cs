@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentRef; }
-			set { SetParent(value); }
 		}
 
 		public int childCount
