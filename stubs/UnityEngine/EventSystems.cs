@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.EventSystems: the pointer and drag handlers. Picking the object under the
-// pointer is the event system's part: a test fills PointerEventData and calls the handler.
+// Stand-in for UnityEngine.EventSystems: the pointer and drag handlers, which a test calls with the PointerEventData it fills.
 namespace UnityEngine.EventSystems
 {
 	public interface IPointerClickHandler
