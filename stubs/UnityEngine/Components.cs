@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return GameObject.all.Where(obj => obj.activeInHierarchy).Select(obj => obj.GetComponent<Camera>()).FirstOrDefault(camera => camera && camera.enabled); }
+			get { return Host.All<Camera>().FirstOrDefault(camera => camera.enabled && camera.gameObject.activeInHierarchy); }
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -156,7 +156,7 @@ namespace UnityEngine
 	{
 		public static Collider2D OverlapCircle(Vector2 point, float radius)
 		{
-			return GameObject.all.Where(obj => obj.activeInHierarchy).SelectMany(obj => obj.components.OfType<Collider2D>()).FirstOrDefault(c => c.enabled && c.Touches(point, radius));
+			return Host.All<Collider2D>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.Touches(point, radius));
 		}
 	}
 

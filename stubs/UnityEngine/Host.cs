@@ -43,7 +43,7 @@ namespace UnityEngine
 					MonoBehaviour.Send(behaviour, "Start");
 				}
 			}
-			foreach (MonoBehaviour behaviour in Behaviours())
+			foreach (MonoBehaviour behaviour in All<MonoBehaviour>())
 			{
 				if (behaviour && behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) MonoBehaviour.Send(behaviour, "Update");
 			}
@@ -57,7 +57,7 @@ namespace UnityEngine
 				if (!coroutine.owner || !coroutine.owner.gameObject.activeInHierarchy) coroutines.Remove(coroutine);
 				else if (coroutine.frame < frameCount && coroutine.due <= Time.time + 0.0001f && !coroutine.Step()) coroutines.Remove(coroutine);
 			}
-			foreach (Renderer renderer in GameObject.all.SelectMany(obj => obj.components.OfType<Renderer>()).ToArray())
+			foreach (Renderer renderer in All<Renderer>())
 			{
 				bool visible = renderer.isVisible;
 				if (visible == renderer.wasVisible) continue;
@@ -116,7 +116,7 @@ namespace UnityEngine
 
 		internal static void Broadcast(string message, object value = null)
 		{
-			foreach (MonoBehaviour behaviour in Behaviours())
+			foreach (MonoBehaviour behaviour in All<MonoBehaviour>())
 			{
 				if (behaviour && behaviour.awake) MonoBehaviour.Send(behaviour, message, value);
 			}
@@ -128,9 +128,10 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 		}
 
-		private static MonoBehaviour[] Behaviours()
+		// Every live component of a kind, in the order the objects were made.
+		internal static T[] All<T>()
 		{
-			return GameObject.all.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToArray();
+			return GameObject.all.SelectMany(obj => obj.components.OfType<T>()).ToArray();
 		}
 	}
 
