@@ -47,7 +47,7 @@ public class StarsManager : MonoBehaviour
 			sizeDelta.x = maxWidth * value / 4;
 			mask.sizeDelta = sizeDelta;
 			
-			if (value >= nextTarget)
+			while (value >= nextTarget) // Um passo pode passar mais de uma estrela
 			{
 				trophies[nextTarget-1].SetActive(true);
 				Instantiate(particle);

@@ -90,11 +90,13 @@ public class RoomTests : Scene
 		stars.Value = 0.5f;
 		Assert.Equal(50, full.sizeDelta.x);
 		Assert.False(trophies.GetChild(0).gameObject.activeSelf);
-		stars.Value = 1;
+		// Steps of 4/3, as MG2 gives with three sets: the last passes two whole stars.
+		stars.Value = 4f / 3;
 		Assert.True(trophies.GetChild(0).gameObject.activeSelf);
 		Assert.True(GameObject.Find("Particle(Clone)"));
 		Assert.True(stars.GetComponent<AudioSource>().isPlaying);
-		for (int value = 2; value <= 5; value++) stars.Value = value;
+		stars.Value = 8f / 3;
+		stars.Value = 5;
 		Assert.Equal(400, full.sizeDelta.x);
 		Assert.True(trophies.Cast<Transform>().All(t => t.gameObject.activeSelf));
 		Host.Run(1.9f);
