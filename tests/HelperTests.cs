@@ -83,7 +83,8 @@ public class HelperTests : Scene
 		CreditScrolling credits = Make("Credits", null, true).AddComponent<CreditScrolling>();
 		credits.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 1990);
 		ParticleSystem particles = Make<ParticleSystem>("Particles");
-		particles.duration = 1;
+		particles.duration = 0.5f;
+		Make<ParticleSystem>("Child Particles", particles.gameObject).duration = 2;
 		particles.gameObject.AddComponent<ParticleCleaner>();
 		Host.Frame(0.05f);
 		Assert.Equal(new Vector3(6.5f, 4), anchored.transform.localPosition);
@@ -91,6 +92,8 @@ public class HelperTests : Scene
 		Host.Frame(0.1f);
 		Assert.Equal(-1000f, credits.GetComponent<RectTransform>().anchoredPosition.y);
 		Assert.Equal(0.075f, scrolled.material.mainTextureOffset.y, 3);
+		Host.Run(1);
+		Assert.True(particles.gameObject);
 		Host.Run(1);
 		Assert.False(particles.gameObject);
 	}

@@ -263,9 +263,10 @@ namespace UnityEngine
 			startTime = Time.time;
 		}
 
+		// As Unity's IsAlive(): the systems below this one count too.
 		public bool IsAlive()
 		{
-			return Time.time - startTime < duration;
+			return GetComponentsInChildren<ParticleSystem>().Any(p => Time.time - p.startTime < p.duration);
 		}
 	}
 
