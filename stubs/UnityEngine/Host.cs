@@ -188,7 +188,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		private static string dataPath = Path.Combine(Path.GetTempPath(), "NonoAmazonia");
+		private static string dataPath = Path.Combine(Path.GetTempPath(), "unity-data");
 
 		public static string loadedLevelName { get; internal set; } = "";
 
