@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 public class GallerySystem : MonoBehaviour
 {
@@ -30,7 +31,7 @@ public class GallerySystem : MonoBehaviour
 		}
 	}
 	
-	void Start()
+	IEnumerator Start()
 	{
 		// Start runs after the items' Awake calls, so all items are hidden again and then only the
 		// current one is shown.
@@ -38,6 +39,8 @@ public class GallerySystem : MonoBehaviour
 		{
 			item.gameObject.SetActive(false);
 		}
+		// Items destroyed in Awake leave the child list only at the end of this frame.
+		yield return null;
 		RefreshItem();
 	}
 	

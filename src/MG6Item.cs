@@ -20,6 +20,9 @@ public class MG6Item : MonoBehaviour,
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        // While the second highlight shows, the last guess is still open and a tap would count it again.
+        if (MG6Controller.highlight2.activeSelf) return;
+
         // First click
         if (firstItem == null)
         {

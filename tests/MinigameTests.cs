@@ -71,6 +71,9 @@ public class MinigameTests : Scene
 		fruit[2].transform.position = Vector3.zero;
 		fruit[2].OnPointerClick(Pointer());
 		Host.Run(0.42f);
+		fruit[1].OnPointerClick(Pointer());
+		Host.Run(1);
+		Assert.Equal(0.6f, top.color.a, 3);
 		Assert.Equal((4f, 0f), (stars.Value, controller.speed));
 		Assert.False(GameObject.Find("Bubble") || GameObject.Find("Target"));
 	}
@@ -252,6 +255,7 @@ public class MinigameTests : Scene
 			Host.Run(0.5f);
 			Assert.False(highlights[0].activeSelf || highlights[1].activeSelf);
 			pair[0].OnPointerClick(Pointer());
+			pair[1].OnPointerClick(Pointer());
 			pair[1].OnPointerClick(Pointer());
 			Assert.Equal(level + 1f, stars.Value);
 			Assert.True(nono.GetBool("win"));

@@ -38,7 +38,7 @@ public class RoomTests : Scene
 		GalleryEntry(items, "Acai", 0);
 		GalleryEntry(items, "Cacau", 1);
 		gallery.AddComponent<GallerySystem>();
-		Host.Frame();
+		Host.Run(0.04f);
 		Assert.Equal(("# 1", "Acai\n\nfr"), (number.text, description.text));
 		buttons[1].OnPointerClick(Pointer());
 		buttons[1].OnPointerClick(Pointer());

@@ -73,8 +73,8 @@ namespace Minigame1
                     LeanTween.move(parrot.gameObject, parrotPos, 0.6f);
                     fruit.gameObject.SetActive(false);
                     // Clicks are re-enabled only after the parrot reaches the fruit, so one fruit
-                    // cannot score twice.
-                    isFruitClickable = true;
+                    // cannot score twice; after the fourth star they stay off.
+                    isFruitClickable = targetStars < 4;
                     StarsManager.instance.Value = targetStars;
                 });
 

@@ -31,8 +31,6 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			// What was destroyed while the scene was built goes before its first Start, as after a load.
-			DestroyPending();
 			foreach (MonoBehaviour behaviour in pendingStart.ToArray())
 			{
 				if (!behaviour || behaviour.started) pendingStart.Remove(behaviour);
