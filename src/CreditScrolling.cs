@@ -15,15 +15,15 @@ public class CreditScrolling : MonoBehaviour
 
 	void Update()
 	{
-		Vector2 a = trans.anchoredPosition;
-		a.y += speed * Time.deltaTime;
+		Vector2 position = trans.anchoredPosition;
+		position.y += speed * Time.deltaTime;
 	
 		// Once the text passes yTop it jumps back to yBottom, so the credits loop forever instead
 		// of scrolling off.
-		if (a.y > yTop)
+		if (position.y > yTop)
 		{	
-			a.y = yBottom;
+			position.y = yBottom;
 		}		
-		trans.anchoredPosition = a;
+		trans.anchoredPosition = position;
 	}
 }

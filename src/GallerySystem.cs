@@ -62,8 +62,8 @@ public class GallerySystem : MonoBehaviour
 		currentItem = items.GetChild(index);
 		currentItem.gameObject.SetActive(true);
 		numberText.text = "# " + (index + 1);
-		GalleryItem description = currentItem.GetComponent<GalleryItem>();
-		descriptionText.text = description.nameItem + "\n\n" + description.description;
+		GalleryItem galleryItem = currentItem.GetComponent<GalleryItem>();
+		descriptionText.text = galleryItem.nameItem + "\n\n" + galleryItem.description;
 
 		// Moving the text to y = 0 puts it back at its starting scroll position for each new item.
 		Vector3 newPosition = descriptionText.rectTransform.position;

@@ -13,7 +13,7 @@ namespace Minigame1
         public float speed = 1f;
 
         private SpriteRenderer target;
-        private MG1Parallax fruitParralax;
+        private MG1Parallax fruitParallax;
         private Animator parrot;
 
         private bool isFruitClickable = true;
@@ -23,15 +23,15 @@ namespace Minigame1
             instance = this;
             // Viewport (0,0) is the bottom-left corner; the right and top edges are taken as its
             // negation, which holds only while the camera is centred on the world origin.
-            Vector3 cornerBottomRight = Camera.main.ViewportToWorldPoint(new Vector3(0f, 0f, 0f));
-            xLeft = cornerBottomRight.x;
-            xRight = -cornerBottomRight.x;
-            yBottom = cornerBottomRight.y;
-            yTop = -cornerBottomRight.y;
+            Vector3 cornerBottomLeft = Camera.main.ViewportToWorldPoint(new Vector3(0f, 0f, 0f));
+            xLeft = cornerBottomLeft.x;
+            xRight = -cornerBottomLeft.x;
+            yBottom = cornerBottomLeft.y;
+            yTop = -cornerBottomLeft.y;
 
             target = transform.parent.Find("Target")
                                         .GetComponent<SpriteRenderer>();
-            fruitParralax = transform.Find("Fruits").GetComponent<MG1Parallax>();
+            fruitParallax = transform.Find("Fruits").GetComponent<MG1Parallax>();
             parrot = transform.parent.Find("Parrot").GetComponent<Animator>();
         }
 
@@ -57,8 +57,8 @@ namespace Minigame1
             // completes, so a wrong click during the animation cannot floor a value that is not
             // yet shown.
             float targetStars = StarsManager.instance.Value + 0.25f;
-            target.sprite = fruitParralax.sprites[Random.Range(0, fruitParralax.sprites.Length)];
-            fruitParralax.preferredSprite = target.sprite;
+            target.sprite = fruitParallax.sprites[Random.Range(0, fruitParallax.sprites.Length)];
+            fruitParallax.preferredSprite = target.sprite;
 
             NonoController.instance.Win();
 
@@ -92,7 +92,7 @@ namespace Minigame1
 
         private void WrongFruitClicked(MG1Fruit fruit)
         {
-            foreach (Transform child in fruitParralax.transform)
+            foreach (Transform child in fruitParallax.transform)
             {
                 child.GetComponent<MG1Fruit>().BeginFalling();
             }
