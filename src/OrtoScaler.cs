@@ -54,7 +54,7 @@ public class OrtoScaler : MonoBehaviour {
 		// visible, e.g. 960x640 on 4:3 gives 1.5 / 1.333 * 3.2 = 3.6.
 		if( refAspect > m_CameraReference.aspect )
 			m_CameraReference.orthographicSize = (
-				( m_ReferenceResolution.x / m_ReferenceResolution.y) 
+				refAspect
 				/m_CameraReference.aspect ) * ortosize;
 		else m_CameraReference.orthographicSize = 
 				ortosize;		

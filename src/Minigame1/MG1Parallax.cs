@@ -25,7 +25,7 @@ namespace Minigame1
             for (int i = 0; i < childCount; i++)
             {
                 Transform child = transform.GetChild(i);
-                children[i] = child.GetComponent<Transform>();
+                children[i] = child;
                 renderers[i] = child.GetComponent<SpriteRenderer>();
             }
         }
